@@ -13,8 +13,8 @@ namespace SoldaVik
             string files = Console.ReadLine();
             Console.Clear();
             // ".txt" is always appended, so the user types the path without extension; each line
-            // must be "question;answer".
-            List<string> fraznie = File.ReadAllLines(files + ".txt").ToList();
+            // must be "question;answer", and lines with no ';' (blank ones too) are skipped.
+            List<string> fraznie = File.ReadAllLines(files + ".txt").Where(x => x.Contains(';')).ToList();
             int z = 0;
             foreach(string x in fraznie)
             {
@@ -27,8 +27,7 @@ namespace SoldaVik
             int j = 0;
             foreach (string x in fraznie)
             {
-                // A line with no ';' leaves y with one element and y[1] throws; text after a
-                // second ';' is ignored.
+                // Text after a second ';' is ignored.
                 string[] y = x.Split(';');
                 frazy[j] = y[0];
                 odp[j] = y[1];

@@ -15,7 +15,7 @@ namespace SoldaVik.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllLines(Path.Combine(dir, "deck.txt"), new[] { "żółw;turtle", "pies;dog" });
+            File.WriteAllLines(Path.Combine(dir, "deck.txt"), new[] { "żółw;turtle", "", "pies;dog" });
             string dll = Path.Combine(AppContext.BaseDirectory, "SoldaVik.dll");
             using var program = Process.Start(new ProcessStartInfo("script", $"-qfec \"dotnet '{dll}'\" /dev/null")
             {
