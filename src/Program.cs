@@ -10,11 +10,11 @@ namespace SoldaVik
         static void Main(string[] args)
         {
             Console.WriteLine("Wybierz ścieżkę pliku: ");
-            string files = Console.ReadLine();
+            string path = Console.ReadLine();
             Console.Clear();
             // ".txt" is always appended, so the user types the path without extension; each line
             // must be "question;answer", and lines with no ';' (blank ones too) are skipped.
-            List<string> fraznie = File.ReadAllLines(files + ".txt").Where(x => x.Contains(';')).ToList();
+            List<string> fraznie = File.ReadAllLines(path + ".txt").Where(x => x.Contains(';')).ToList();
             int z = 0;
             foreach(string x in fraznie)
             {
