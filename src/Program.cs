@@ -14,9 +14,9 @@ namespace SoldaVik
             Console.Clear();
             // ".txt" is always appended, so the user types the path without extension; each line
             // must be "question;answer", and lines with no ';' (blank ones too) are skipped.
-            List<string> fraznie = File.ReadAllLines(path + ".txt").Where(x => x.Contains(';')).ToList();
+            List<string> lines = File.ReadAllLines(path + ".txt").Where(x => x.Contains(';')).ToList();
             int z = 0;
-            foreach(string x in fraznie)
+            foreach(string x in lines)
             {
                 z++;
             }
@@ -25,7 +25,7 @@ namespace SoldaVik
             string[] odp = new string[z];
             bool[] wych = new bool[z];
             int j = 0;
-            foreach (string x in fraznie)
+            foreach (string x in lines)
             {
                 // Text after a second ';' is ignored.
                 string[] y = x.Split(';');
