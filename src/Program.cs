@@ -23,7 +23,7 @@ namespace SoldaVik
 
             string[] frazy = new string[z];
             string[] odp = new string[z];
-            bool[] wych = new bool[z];
+            bool[] solved = new bool[z];
             int j = 0;
             foreach (string x in lines)
             {
@@ -31,7 +31,7 @@ namespace SoldaVik
                 string[] y = x.Split(';');
                 frazy[j] = y[0];
                 odp[j] = y[1];
-                wych[j] = false;
+                solved[j] = false;
                 j++;
             }
             int i = 0;
@@ -43,7 +43,7 @@ namespace SoldaVik
                 // Picks are random with replacement, so already-solved pairs are simply redrawn
                 // until an unsolved one comes up.
                 int a = rdm.Next(0, z);
-                if (wych[a] == false)
+                if (solved[a] == false)
                 {
                     Console.WriteLine(frazy[a]);
                     string answer = Console.ReadLine();
@@ -52,7 +52,7 @@ namespace SoldaVik
                     if (answer == odp[a])
                     {
                         i++;
-                        wych[a] = true;
+                        solved[a] = true;
                         Console.WriteLine("DOBRZE!");
                         Console.ReadKey();
                         Console.Clear();
